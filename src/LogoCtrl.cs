@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LogoCtrl : MonoBehaviour
+{
+    GameObject saveData;
+
+    public Fungus.Flowchart flowchart;
+
+    private void Start() {
+        Screen.SetResolution(1280, 720, false, 60);
+        saveData = GameObject.Find("saveData");
+        // Needs an object named saveData; window is read after LoadR.
+        saveData.SendMessage("LoadR");
+
+        // 0 is windowed, any other value fullscreen.
+        if(GManager.instance.window == 0) {
+            Screen.fullScreen = false;
+        }
+        else {
+            Screen.fullScreen = true;
+        }
+    }
+
+    private void Update() {
+        string msgName = "logo" + GManager.instance.Lan;
+        flowchart.SendFungusMessage(msgName);
+    }
+}
