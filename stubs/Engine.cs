@@ -18,7 +18,6 @@ namespace UnityEngine
         public static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
         /// <summary>Scene loads, blocks, music, sounds, screen changes, errors, in order.</summary>
         public static readonly List<string> Log = new List<string>();
-        public static string Scene { get; private set; }
         public static IEnumerable<GameObject> Objects => objects.ToArray();
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -46,7 +45,7 @@ namespace UnityEngine
             foreach (var o in objects) { o.destroyed = true; foreach (var c in o.components) c.destroyed = true; }
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); tweens.Clear(); contacts.Clear();
             Assets.Clear(); Log.Clear(); Input.held.Clear(); Input.down.Clear();
-            pendingScene = Scene = null;
+            pendingScene = null;
             frame = 0;
         }
 
@@ -82,11 +81,11 @@ namespace UnityEngine
 
         static void LoadPending()
         {
-            Scene = pendingScene;
+            var scene = pendingScene;
             pendingScene = null;
             foreach (var o in objects.Where(o => !o.keep).ToList()) DestroyNow(o);
-            Write("scene " + Scene + " loaded");
-            SceneBuilder?.Invoke(Scene);
+            Write("scene " + scene + " loaded");
+            SceneBuilder?.Invoke(scene);
         }
 
         static void ForScripts(Action<MonoBehaviour> act)
@@ -151,7 +150,7 @@ namespace UnityEngine
             StopCoroutines(o);
         }
 
-        internal static void StopCoroutines(GameObject o) => coroutines.RemoveAll(c => c.owner.gameObject == o);
+        internal static void StopCoroutines(GameObject o) => coroutines.RemoveAll(c => ReferenceEquals(c.owner.gameObject, o));
 
         internal static void StartCoroutine(MonoBehaviour owner, string method) =>
             Advance(owner, (IEnumerator)Find(owner.GetType(), method).Invoke(owner, null));

@@ -104,7 +104,6 @@ namespace UnityEngine
                 if (!components.Any(need.m_Type0.IsInstanceOfType)) AddComponent(need.m_Type0);
             var component = (Component)Activator.CreateInstance(type, true);
             component.gameObject = this;
-            component.name = name;
             component.Created();
             components.Add(component);
             if (inScene && activeSelf && component is MonoBehaviour script) Engine.Wake(script);

@@ -36,6 +36,8 @@ public class BattleTests : Play
         Assert.Contains("music battle1", log);
         Assert.Contains("block sousaL2", log);
         Assert.Equal((3, 50f), (G.turn, Slider("HpSliderE").maxValue));
+        Assert.True(Object("battleCha7").activeSelf);
+        Assert.False(Object("battleCha5").activeSelf);
         Run("send talkEnd");
         var start = new[] { Heights("maruR"), Heights("maruL"), Heights("maruC") };
         Assert.All(start, lane => Assert.NotEmpty(lane));
