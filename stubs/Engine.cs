@@ -60,23 +60,21 @@ namespace UnityEngine
             Triggers();
             ForScripts(s => Call(s, "Update", null));
             frame++;
-            foreach (var co in coroutines.Where(c => c.due <= Now + 1e-6).ToList())
-            {
-                coroutines.Remove(co);
+            foreach (var co in Due(coroutines, c => c.due))
                 if (!co.owner.destroyed && co.owner.gameObject.activeSelf) Advance(co.owner, co.routine);
-            }
-            foreach (var inv in invokes.Where(i => i.due <= Now + 1e-6).ToList())
-            {
-                invokes.Remove(inv);
+            foreach (var inv in Due(invokes, i => i.due))
                 if (!inv.owner.destroyed) Call(inv.owner, inv.method, null);
-            }
             tweens.RemoveAll(t => !t());
-            foreach (var d in destroys.Where(d => d.due <= Now + 1e-6).ToList())
-            {
-                destroys.Remove(d);
-                DestroyNow(d.target);
-            }
+            foreach (var d in Due(destroys, d => d.due)) DestroyNow(d.target);
             Input.down.Clear();
+        }
+
+        /// <summary>Takes out the entries whose time has come.</summary>
+        static List<T> Due<T>(List<T> entries, Func<T, double> due)
+        {
+            var ready = entries.Where(e => due(e) <= Now + 1e-6).ToList();
+            entries.RemoveAll(ready.Contains);
+            return ready;
         }
 
         static void LoadPending()
