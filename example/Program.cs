@@ -54,9 +54,17 @@ public static class Program
                 case "send": Engine.Broadcast(words[1], words.Length > 2 ? int.Parse(words[2]) : (object)null); break;
                 case "set":
                     var field = typeof(GManager).GetField(words[1]);
-                    field.SetValue(GManager.instance, Convert.ChangeType(words.Length > 2 ? words[2] : "", field.FieldType, CultureInfo.InvariantCulture));
+                    field.SetValue(GManager.instance, Value(words.Length > 2 ? words[2] : "", field.FieldType));
                     break;
-                case "spawn": Scenes.Add(words[1], words.Skip(2).Select(n => typeof(GManager).Assembly.GetType(n, true)).ToArray()); break;
+                case "spawn":
+                    // FIELD=VALUE sets that public field on each spawned script that has it, as the inspector would.
+                    var values = words.Skip(2).Where(w => w.Contains('=')).Select(w => w.Split('=', 2)).ToArray();
+                    Scenes.Add(words[1], words.Skip(2).Where(w => !w.Contains('=')).Select(n => typeof(GManager).Assembly.GetType(n, true)).ToArray(), c =>
+                    {
+                        foreach (var pair in values)
+                            if (c.GetType().GetField(pair[0]) is FieldInfo f) f.SetValue(c, Value(pair[1], f.FieldType));
+                    });
+                    break;
                 case "show": output.AddRange(Show()); break;
                 default: output.Add("unknown command: " + words[0]); break;
             }
@@ -77,14 +85,26 @@ public static class Program
         return output;
     }
 
+    /// <summary>A typed value: a Vector3 as x,y,z, an enum by name, numbers and bools as usual.</summary>
+    static object Value(string text, Type type)
+    {
+        if (type.IsEnum) return Enum.Parse(type, text);
+        if (type != typeof(Vector3)) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        var n = text.Split(',').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+        return new Vector3(n[0], n[1], n[2]);
+    }
+
     static IEnumerable<string> Show()
     {
         if (GManager.instance != null)
             yield return "GManager " + string.Join(" ", typeof(GManager).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly)
-                .Where(f => !f.FieldType.IsArray).Select(f => f.Name + "=" + Convert.ToString(f.GetValue(GManager.instance), CultureInfo.InvariantCulture)));
+                .Where(f => !f.FieldType.IsArray).Select(f => f.Name + "=" + Convert.ToString(f.GetValue(GManager.instance), CultureInfo.InvariantCulture)))
+                + " Album=" + string.Join(",", GManager.instance.Album);
         foreach (var o in Engine.Objects.Where(o => o.activeSelf))
         {
-            var parts = new List<string> { o.name, "at " + (Vector2)o.transform.position };
+            var position = o.transform.position;
+            var parts = new List<string> { o.name, "at " + (position.z == 0 ? ((Vector2)position).ToString() : position.ToString()) };
+            if (Math.Abs(o.transform.rotation.w) < 1 - 1e-6) parts.Add("angles " + o.transform.eulerAngles);
             if (o.TryGetComponent<Text>(out var text) && text.text != "") parts.Add("text \"" + text.text.Replace("\n", "\\n") + "\"");
             if (o.TryGetComponent<Image>(out var image) && image.sprite != null) parts.Add("sprite " + image.sprite.name);
             if (o.TryGetComponent<Slider>(out var slider)) parts.Add("slider " + slider.value.ToString(CultureInfo.InvariantCulture) + "/" + slider.maxValue.ToString(CultureInfo.InvariantCulture));

@@ -66,11 +66,19 @@ public static class Scenes
     }
 
     /// <summary>An object of the scene with those components, filled in as the inspector would.</summary>
-    public static GameObject Add(string name, params Type[] components)
+    public static GameObject Add(string name, params Type[] components) => Add(name, components, c => { });
+
+    /// <summary>The same, with fill setting more of each component's fields before it wakes.</summary>
+    public static GameObject Add(string name, Type[] components, Action<Component> fill)
     {
         var o = new GameObject(name);
         o.SetActive(false);
-        foreach (var type in components) Inspect(o.AddComponent(type));
+        foreach (var type in components)
+        {
+            var component = o.AddComponent(type);
+            Inspect(component);
+            fill(component);
+        }
         o.SetActive(true);
         return o;
     }
