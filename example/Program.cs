@@ -47,8 +47,8 @@ public static class Program
                 case "key":
                     var pressed = words.Skip(1).Select(k => keys[k]).ToArray();
                     Engine.Press(pressed);
-                    Engine.Step();
-                    Engine.Release(pressed);
+                    try { Engine.Step(); }
+                    finally { Engine.Release(pressed); }
                     break;
                 case "wait": Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
                 case "send": Engine.Broadcast(words[1], words.Length > 2 ? int.Parse(words[2]) : (object)null); break;

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -157,7 +156,7 @@ namespace UnityEngine
         {
             bool more;
             try { more = routine.MoveNext(); }
-            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (Exception e) { Error(e); return; }
             if (more) coroutines.Add((owner, routine, Now + (routine.Current is WaitForSeconds w ? w.seconds : Time.deltaTime)));
         }
 
@@ -165,13 +164,14 @@ namespace UnityEngine
 
         internal static void AddTween(Func<bool> tick) => tweens.Add(tick);
 
-        /// <summary>Calls the method on every script of the object that has it; without any, logs an
-        /// error when a receiver is required. Returns whether one received it.</summary>
+        /// <summary>Calls the method on every script of the object that has it. As GameObject.SendMessage
+        /// (a receiver required), an inactive object receives nothing and no receiver is logged as an
+        /// error. Returns whether one received it.</summary>
         internal static bool Send(GameObject o, string method, object value, bool requireReceiver)
         {
             bool received = false;
             foreach (var c in o.components.ToArray())
-                if (c is MonoBehaviour s) received |= Call(s, method, value);
+                if (c is MonoBehaviour s && (o.activeSelf || !requireReceiver)) received |= Call(s, method, value);
             if (!received && requireReceiver) Write("error: SendMessage " + method + " has no receiver on " + o.name);
             return received;
         }
@@ -194,7 +194,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a script's message by name, as Unity does: a method without a parameter is
-        /// called without the value.</summary>
+        /// called without the value, and what it throws is logged and goes no further.</summary>
         static bool Call(MonoBehaviour s, string name, object value)
         {
             var m = Find(s.GetType(), name);
@@ -202,9 +202,11 @@ namespace UnityEngine
             var p = m.GetParameters();
             object[] args = p.Length == 0 ? null : new[] { value is IConvertible && !p[0].ParameterType.IsInstanceOfType(value) ? Convert.ChangeType(value, p[0].ParameterType) : value };
             try { m.Invoke(s, args); }
-            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            catch (TargetInvocationException e) { Error(e.InnerException); }
             return true;
         }
+
+        static void Error(Exception e) => Write("error: " + e.GetType().Name + ": " + e.Message);
 
         static void Triggers()
         {

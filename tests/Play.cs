@@ -17,8 +17,13 @@ public abstract class Play
         UnityEngine.Random.InitState(7);
     }
 
-    /// <summary>Runs host commands and returns what they printed.</summary>
-    protected static List<string> Run(params string[] commands) => commands.SelectMany(Program.Execute).ToList();
+    /// <summary>Runs host commands and returns what they printed; an error that a script threw fails the test.</summary>
+    protected static List<string> Run(params string[] commands)
+    {
+        var printed = commands.SelectMany(Program.Execute).ToList();
+        Assert.DoesNotContain(printed, line => line.StartsWith("error: "));
+        return printed;
+    }
 
     protected static GManager G => GManager.instance;
 
