@@ -71,7 +71,7 @@ public static class Program
         }
         catch (Exception e) when (!(e is OutOfMemoryException))
         {
-            Engine.Log.Add("error: " + e.GetType().Name + ": " + e.Message);
+            Engine.Error(e);
         }
         // A run of the same line is printed once, with its count.
         for (int i = 0; i < Engine.Log.Count; i++)

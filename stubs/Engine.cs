@@ -206,7 +206,8 @@ namespace UnityEngine
             return true;
         }
 
-        static void Error(Exception e) => Write("error: " + e.GetType().Name + ": " + e.Message);
+        /// <summary>An exception as an error line of the log.</summary>
+        public static void Error(Exception e) => Write("error: " + e.GetType().Name + ": " + e.Message);
 
         static void Triggers()
         {
