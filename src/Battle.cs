@@ -576,10 +576,11 @@ public class Battle : MonoBehaviour
 
 
 
-			// When the note count for the turn runs out, the turn ends. Switching to "attack" at
-			// once stops this branch from firing again on the next frame. wait takes about 2.3 s
-			// in total, so its display is finished before Attack runs at 2.5 s.
-			if (GManager.instance.ComboCnt <= 0)
+			// When the note count for the turn runs out, the turn ends, unless HP has run out in
+			// the same frame and the loss below takes over. Switching to "attack" at once stops
+			// this branch from firing again on the next frame. wait takes about 2.3 s in total, so
+			// its display is finished before Attack runs at 2.5 s.
+			if (GManager.instance.ComboCnt <= 0 && GManager.instance.NowHp >= 0)
 			{
 				if (fever >= 100)
 				{
@@ -1759,7 +1760,7 @@ public class Battle : MonoBehaviour
 	/// </summary>
 	void OnTriggerStay2D(Collider2D collision)
 	{
-
+		float combo = GManager.instance.Combo;
 		Vector3 posHan = collision.transform.position;
 		if (collision.gameObject.tag == "notuC" && hanteiC == 1)
 		{
@@ -1826,7 +1827,8 @@ public class Battle : MonoBehaviour
 			Instantiate(FxStar, new Vector2(2.3f, -3.5f), transform.rotation);
 			hanteiR = 0;
 		}
-		if (GManager.instance.Combo != 0)
+		// The combo text and its punch follow a hit in this step only.
+		if (GManager.instance.Combo != combo)
 		{
 			ComboCom.text = GManager.instance.Combo.ToString();
 			Combo2Com.text = "HIT!";

@@ -541,7 +541,7 @@ public class PlayerController : MonoBehaviour
 
                 GManager.instance.gameState = "talk";
                 canvas.SendMessage("StandPic", -1);
-                canvas.SendMessage("lessonOn", -1);
+                canvas.SendMessage("DateOn", -1);
                 canvas.SendMessage("curHyozi", -1);
                 GManager.instance.nextDay = 1;
 

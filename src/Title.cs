@@ -179,9 +179,8 @@ public class Title : MonoBehaviour
             else if (GManager.instance.selectKekka == 5)
             {
                 GManager.instance.selectKekka = 0;
-                // Wrapping to the top uses -0.15, not the 0.1 set in Start, so the cursor ends in
-                // a slightly different place.
-                GManager.instance.CurX = -0.15f;
+                // Wrapping to the top uses the 0.1 set in Start.
+                GManager.instance.CurX = 0.1f;
             }
 
             //カーソル移動

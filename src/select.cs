@@ -59,7 +59,7 @@ public class select : MonoBehaviour
         GManager.instance.gameState = "";
         GManager.instance.selectKekka = 0;
         // -7.7 is the cursor x of the leftmost slot; the three slots sit 5.3 apart, at -7.7, -2.4
-        // and 2.8.
+        // and 2.9.
         GManager.instance.CurX = -7.7f;
 
         //オブジェ取得
@@ -330,8 +330,8 @@ public class select : MonoBehaviour
             if (GManager.instance.selectKekka == -1)
             {
                 GManager.instance.selectKekka = 2;
-                // Wrapping left lands on the rightmost slot, whose x is -7.7 + 2 * 5.3 = 2.8.
-                GManager.instance.CurX = 2.8f;
+                // Wrapping left lands on the rightmost slot, whose x is -7.7 + 2 * 5.3 = 2.9.
+                GManager.instance.CurX = 2.9f;
             }
             else if (GManager.instance.selectKekka == 3)
             {

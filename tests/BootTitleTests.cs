@@ -36,7 +36,7 @@ public class BootTitleTests : Play
         Assert.Equal((4, -4.3f), (G.selectKekka, G.CurX));
         Assert.Equal(new[] { "sound Enter", "quit" }, Run("key Submit"));
         Run("key Down");
-        Assert.Equal((0, -0.15f), (G.selectKekka, G.CurX));
+        Assert.Equal((0, 0.1f), (G.selectKekka, G.CurX));
 
         Run("key Up");
         Assert.Equal(new[] { "sound CurMove", "sound Enter", "block credit" }, Run("key Up", "key Submit"));
