@@ -1,4 +1,5 @@
 using UnityEngine;
+using DG.Tweening;
 
 /// <summary>
 /// Applies an enemy hit to the player when something enters this 2D trigger: voice and sound,
@@ -115,30 +116,29 @@ public class DestroyCtrl : MonoBehaviour
         // rnd is 1 to 5. Damage is the enemy's column 1 times (rank + 1) plus rnd. For example,
         // enemy 0 at rank 1 gives 10 * 2 + 3 = 23.
         int rnd = Random.Range(1, 6);
-        float _hp = GManager.instance.listEnemy2[GManager.instance.enemyNo, 1] * (GManager.instance.rank + 1) + rnd;
+        float damage = GManager.instance.listEnemy2[GManager.instance.enemyNo, 1] * (GManager.instance.rank + 1) + rnd;
 
         // Any value other than -1 cuts damage to a third (23 becomes about 7.67), shows MISS and
         // resets Combo.
         if (yobidasi!=-1){//kaihi
             ViewDamage(0);  //Miss
-            _hp = _hp / 3;    //ダメージ軽減３分の１
+            damage = damage / 3;    //ダメージ軽減３分の１
             GManager.instance.Combo = 0;
             if (GManager.instance.chaID == 1) btCha13.GetComponent<Animator>().Play("battle1-3");
             else if (GManager.instance.chaID == 2) btCha23.GetComponent<Animator>().Play("battle2-3");
             else btCha33.GetComponent<Animator>().Play("battle3-3");
         }
         // HP is a float and is not clamped, so it can drop below zero.
-        GManager.instance.NowHp -= _hp;   //damageを受ける
+        GManager.instance.NowHp -= damage;   //damageを受ける
         // The cast truncates, so 7.67 is shown as 7.
-        int _hp2 = (int)_hp;
-        ViewDamage2(_hp2);  //damage2
+        ViewDamage2((int)damage);  //damage2
         HPslider.value = GManager.instance.NowHp;   //Hpスライダー
-        // a3 is 1 to 3 and picks one of three fixed spawn points for the hit effect.
-        int a3 = Random.Range(1, 4);
-        if (a3 == 1)
+        // spawnPoint is 1 to 3 and picks one of three fixed spawn points for the hit effect.
+        int spawnPoint = Random.Range(1, 4);
+        if (spawnPoint == 1)
         {
             Instantiate(FxHit, new Vector2(-4, -1), transform.rotation);   //hit effect
-        }else if (a3 == 2)
+        }else if (spawnPoint == 2)
         {
             Instantiate(FxHit, new Vector2(-3, -1.5f), transform.rotation);   //hit effect
 
@@ -152,16 +152,16 @@ public class DestroyCtrl : MonoBehaviour
 
         // DamAniP flips every hit, so the punch direction alternates.
         if (GManager.instance.DamAniP==0) {
-            if (GManager.instance.chaID == 1)　DG.Tweening.ShortcutExtensions.DOPunchPosition(btCha13.transform, new Vector3(0.5f, 0.5f, 0), 0.5f, 10);
-            else if (GManager.instance.chaID == 2) DG.Tweening.ShortcutExtensions.DOPunchPosition(btCha23.transform, new Vector3(0.5f, 0.5f, 0), 0.5f, 10);
-            else DG.Tweening.ShortcutExtensions.DOPunchPosition(btCha33.transform, new Vector3(0.5f, 0.5f, 0), 0.5f, 10);
+            if (GManager.instance.chaID == 1)　btCha13.transform.DOPunchPosition(new Vector3(0.5f, 0.5f, 0), 0.5f, 10);
+            else if (GManager.instance.chaID == 2) btCha23.transform.DOPunchPosition(new Vector3(0.5f, 0.5f, 0), 0.5f, 10);
+            else btCha33.transform.DOPunchPosition(new Vector3(0.5f, 0.5f, 0), 0.5f, 10);
             GManager.instance.DamAniP = 1;
         }
         else
         {
-            if (GManager.instance.chaID == 1)　DG.Tweening.ShortcutExtensions.DOPunchPosition(btCha13.transform, new Vector3(-0.5f, -0.5f, 0), 0.5f, 10);
-            else if (GManager.instance.chaID == 2) DG.Tweening.ShortcutExtensions.DOPunchPosition(btCha23.transform, new Vector3(-0.5f, -0.5f, 0), 0.5f, 10);
-            else DG.Tweening.ShortcutExtensions.DOPunchPosition(btCha33.transform, new Vector3(-0.5f, -0.5f, 0), 0.5f, 10);
+            if (GManager.instance.chaID == 1)　btCha13.transform.DOPunchPosition(new Vector3(-0.5f, -0.5f, 0), 0.5f, 10);
+            else if (GManager.instance.chaID == 2) btCha23.transform.DOPunchPosition(new Vector3(-0.5f, -0.5f, 0), 0.5f, 10);
+            else btCha33.transform.DOPunchPosition(new Vector3(-0.5f, -0.5f, 0), 0.5f, 10);
             GManager.instance.DamAniP = 0;
         }
 
