@@ -29,7 +29,7 @@ public static class Program
     public static void Start()
     {
         Engine.Reset();
-        SoundManager.plyingBGM = BGMType.None;
+        SoundManager.playingBGM = BGMType.None;
         Engine.SceneBuilder = Scenes.Build;
     }
 

@@ -63,7 +63,7 @@ public class SoundManager : MonoBehaviour
     public static SoundManager soundManager;
 
     //　再生中のBGM
-    public static BGMType plyingBGM;
+    public static BGMType playingBGM;
 
     /// <summary>
     /// The first instance stays for the whole session. Copies placed in later scenes destroy
@@ -85,10 +85,10 @@ public class SoundManager : MonoBehaviour
     public void PlayBgm(BGMType type)
     {
         // Asking for the track already playing does nothing, so reloading a scene does not restart
-        // its music. The check uses the static plyingBGM, not the AudioSource state.
-        if (type != plyingBGM)
+        // its music. The check uses the static playingBGM, not the AudioSource state.
+        if (type != playingBGM)
         {
-            plyingBGM = type;
+            playingBGM = type;
 
             AudioSource audioSource = GetComponent<AudioSource>();
 
@@ -122,6 +122,6 @@ public class SoundManager : MonoBehaviour
         GetComponent<AudioSource>().Stop();
         // Resetting to None lets the next PlayBgm call start a track even if it matches the one
         // just stopped.
-        plyingBGM = BGMType.None;
+        playingBGM = BGMType.None;
     }
 }

@@ -76,7 +76,7 @@ public class BattleTests : Play
             Assert.Equal(turns > 3, Object("turn4").activeSelf);
             Assert.Equal(turns > 4, Object("turn5").activeSelf);
         }
-        Assert.Equal((3.9f, 0.19f, BGMType.battleAru), (G.BgmTmp, G.bpm, SoundManager.plyingBGM));
+        Assert.Equal((3.9f, 0.19f, BGMType.battleAru), (G.BgmTmp, G.bpm, SoundManager.playingBGM));
     }
 
     [Fact]
