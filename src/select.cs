@@ -124,7 +124,7 @@ public class select : MonoBehaviour
         //ランク
         if (scene == 1)
         {
-            float b;
+            float reward;
             // The rank is matched as a float against whole values 0 to 5; any other value leaves
             // enemy at all zeros and the previous BattleBg in place.
             switch (GManager.instance.rank)
@@ -198,21 +198,21 @@ public class select : MonoBehaviour
             // base 50 pays 50 * 2 = 100G at rank 0 and at rank 1, and 50 * 6 = 300G at rank 3.
             if (GManager.instance.rank == 0)
             {
-                b = GManager.instance.listEnemy2[enemy[0], 2] * ((GManager.instance.rank + 1) * 2);
-                reward1Com.text = (b).ToString() + "G";
-                b = GManager.instance.listEnemy2[enemy[1], 2] * ((GManager.instance.rank + 1) * 2);
-                reward2Com.text = (b).ToString() + "G";
-                b = GManager.instance.listEnemy2[enemy[2], 2] * ((GManager.instance.rank + 1) * 2);
-                reward3Com.text = (b).ToString() + "G";
+                reward = GManager.instance.listEnemy2[enemy[0], 2] * ((GManager.instance.rank + 1) * 2);
+                reward1Com.text = reward.ToString() + "G";
+                reward = GManager.instance.listEnemy2[enemy[1], 2] * ((GManager.instance.rank + 1) * 2);
+                reward2Com.text = reward.ToString() + "G";
+                reward = GManager.instance.listEnemy2[enemy[2], 2] * ((GManager.instance.rank + 1) * 2);
+                reward3Com.text = reward.ToString() + "G";
             }
             else
             {
-                b = GManager.instance.listEnemy2[enemy[0], 2] * (GManager.instance.rank * 2);
-                reward1Com.text = (b).ToString() + "G";
-                b = GManager.instance.listEnemy2[enemy[1], 2] * (GManager.instance.rank * 2);
-                reward2Com.text = (b).ToString() + "G";
-                b = GManager.instance.listEnemy2[enemy[2], 2] * (GManager.instance.rank * 2);
-                reward3Com.text = (b).ToString() + "G";
+                reward = GManager.instance.listEnemy2[enemy[0], 2] * (GManager.instance.rank * 2);
+                reward1Com.text = reward.ToString() + "G";
+                reward = GManager.instance.listEnemy2[enemy[1], 2] * (GManager.instance.rank * 2);
+                reward2Com.text = reward.ToString() + "G";
+                reward = GManager.instance.listEnemy2[enemy[2], 2] * (GManager.instance.rank * 2);
+                reward3Com.text = reward.ToString() + "G";
             }
         }
     }
@@ -233,8 +233,7 @@ public class select : MonoBehaviour
                 GManager.instance.gameState = "talk";
                 // Lan is the language suffix, for example "L2", so the flowchart needs a block per
                 // language named story1, story1L2 and so on.
-                string a = "story1" + GManager.instance.Lan;
-                flowchart.SendFungusMessage(a);
+                flowchart.SendFungusMessage("story1" + GManager.instance.Lan);
                 GManager.instance.bat1 = 1;
             }
         }
@@ -410,14 +409,14 @@ public class select : MonoBehaviour
             //新規体の初期化
             if (GManager.instance.life < 100)
             {
-                float harf = GManager.instance.MaxHp / 2;
-                GManager.instance.MaxHp = GManager.instance.listCha[GManager.instance.selectKekka, 0] + (int)harf;
-                harf = GManager.instance.Gts / 2;
-                GManager.instance.Gts = 5 + (int)harf;
-                harf = GManager.instance.Pow / 2;
-                GManager.instance.Pow = GManager.instance.listCha[GManager.instance.selectKekka, 1] + (int)harf;
-                harf = GManager.instance.Lck / 2;
-                GManager.instance.Lck = GManager.instance.listCha[GManager.instance.selectKekka, 2] + (int)harf;
+                float half = GManager.instance.MaxHp / 2;
+                GManager.instance.MaxHp = GManager.instance.listCha[GManager.instance.selectKekka, 0] + (int)half;
+                half = GManager.instance.Gts / 2;
+                GManager.instance.Gts = 5 + (int)half;
+                half = GManager.instance.Pow / 2;
+                GManager.instance.Pow = GManager.instance.listCha[GManager.instance.selectKekka, 1] + (int)half;
+                half = GManager.instance.Lck / 2;
+                GManager.instance.Lck = GManager.instance.listCha[GManager.instance.selectKekka, 2] + (int)half;
                 GManager.instance.hate += 35;
                 GManager.instance.haigoAisatu = 1;
                 GManager.instance.gameState = "main";
@@ -444,8 +443,8 @@ public class select : MonoBehaviour
             // integer division: 10 becomes 3. Choosing any other character sets love to 0.
             if (GManager.instance.chaID == GManager.instance.selectKekka + 1)
             {
-                float harf = GManager.instance.love / 3;
-                GManager.instance.love = (int)harf;
+                float half = GManager.instance.love / 3;
+                GManager.instance.love = (int)half;
             }
             else
             {
