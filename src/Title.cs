@@ -288,7 +288,7 @@ public class Title : MonoBehaviour
         if (GManager.instance.nextScene != "" && GManager.instance.gameState == "")
         {
             // life is set to 300 before partner select, so the first character pick takes the
-            // carry-over branch in select.talkEnd.
+            // base-stats branch in select.talkEnd, not the carry-over one.
             GManager.instance.life = 300;
             SceneManager.LoadScene("ChaSele");
         }
