@@ -539,8 +539,7 @@ public class Battle : MonoBehaviour
 		if (GManager.instance.bat1 == 1)
 		{
 			GManager.instance.gameState = "stop";
-			string Num1 = "sousa" + GManager.instance.Lan;
-			flowchart.SendFungusMessage(Num1);
+			flowchart.SendFungusMessage("sousa" + GManager.instance.Lan);
 			GManager.instance.bat1 = 2;
 		}
 
@@ -729,18 +728,18 @@ public class Battle : MonoBehaviour
 	/// Shows the GOOD or PERFECT rating for a hit (1 is GOOD, 2 is PERFECT) and plays the hit
 	/// animations. Column 1 of listEnemy gives the prefix of the enemy's animation state.
 	/// </summary>
-	void ViewDamage(int _damage)
+	void ViewDamage(int rating)
 	{
-		GameObject damage = Instantiate(DamageObj, ParentObj.transform);// ダメージオブジェクト生成
-		if (_damage == 1)
+		GameObject createdDamageObj = Instantiate(DamageObj, ParentObj.transform);// ダメージオブジェクト生成
+		if (rating == 1)
 		{
-			damage.GetComponent<Text>().text = "<color=#ffa500>GOOD</color>";
+			createdDamageObj.GetComponent<Text>().text = "<color=#ffa500>GOOD</color>";
 		}
-		else if (_damage == 2)
+		else if (rating == 2)
 		{
-			damage.GetComponent<Text>().text = "<color=#ff1493>PERFECT</color>";
+			createdDamageObj.GetComponent<Text>().text = "<color=#ff1493>PERFECT</color>";
 		}
-		damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, PosObj.transform.position + AdjPos);// 位置調整
+		createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, PosObj.transform.position + AdjPos);// 位置調整
 
 		if (GManager.instance.chaID == 1)
 		{
@@ -810,74 +809,74 @@ public class Battle : MonoBehaviour
 	/// </summary>
 	void ViewDamage2(int _damage)
 	{
-		GameObject damage = Instantiate(DamageObj, ParentObj.transform);// ダメージオブジェクト生成
+		GameObject createdDamageObj = Instantiate(DamageObj, ParentObj.transform);// ダメージオブジェクト生成
 		if (criHan == 1)
 		{
-			damage.GetComponent<Text>().text = "CRITICAL!!\n<color=#ff6347>" + _damage.ToString() + "</color>";
+			createdDamageObj.GetComponent<Text>().text = "CRITICAL!!\n<color=#ff6347>" + _damage.ToString() + "</color>";
 		}
 		else if (criHan == 2)
 		{
-			damage.GetComponent<Text>().text = "FEVER!!\n" + _damage.ToString();
+			createdDamageObj.GetComponent<Text>().text = "FEVER!!\n" + _damage.ToString();
 		}
 		else
 		{
-			damage.GetComponent<Text>().text = "<color=#ff6347>" + _damage.ToString() + "</color>";
+			createdDamageObj.GetComponent<Text>().text = "<color=#ff6347>" + _damage.ToString() + "</color>";
 		}
 
 		if (GManager.instance.enemyNo == 0)
 		{
-			damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha7.transform.position + AdjPos);// 位置調整
+			createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha7.transform.position + AdjPos);// 位置調整
 		}
 		if (GManager.instance.enemyNo == 1 || GManager.instance.enemyNo == 3)
 		{
-			damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha5.transform.position + AdjPos);// 位置調整
+			createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha5.transform.position + AdjPos);// 位置調整
 		}
 		if (GManager.instance.enemyNo == 2 || GManager.instance.enemyNo == 8)
 		{
-			damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha11.transform.position + AdjPos);// 位置調整
+			createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha11.transform.position + AdjPos);// 位置調整
 		}
 		if (GManager.instance.enemyNo == 4)
 		{
-			damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha9.transform.position + AdjPos);// 位置調整
+			createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha9.transform.position + AdjPos);// 位置調整
 		}
 		if (GManager.instance.enemyNo == 5)
 		{
-			damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha10.transform.position + AdjPos);// 位置調整
+			createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha10.transform.position + AdjPos);// 位置調整
 		}
 		if (GManager.instance.enemyNo == 6)
 		{
-			damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha6.transform.position + AdjPos);// 位置調整
+			createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha6.transform.position + AdjPos);// 位置調整
 		}
 		if (GManager.instance.enemyNo == 7)
 		{
-			damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha8.transform.position + AdjPos);// 位置調整
+			createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha8.transform.position + AdjPos);// 位置調整
 		}
 		if (GManager.instance.enemyNo == 9)
 		{
-			damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha13.transform.position + AdjPos);// 位置調整
+			createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha13.transform.position + AdjPos);// 位置調整
 		}
 		if (GManager.instance.enemyNo == 10 || GManager.instance.enemyNo == 11)
 		{
-			damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha12.transform.position + AdjPos);// 位置調整
+			createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha12.transform.position + AdjPos);// 位置調整
 		}
 		if (GManager.instance.enemyNo == 12)
 		{
-			damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha14.transform.position + AdjPos);// 位置調整
+			createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha14.transform.position + AdjPos);// 位置調整
 		}
 		if (GManager.instance.enemyNo == 13)
 		{
-			damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha15.transform.position + AdjPos);// 位置調整
+			createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, battleCha15.transform.position + AdjPos);// 位置調整
 		}
 	}
 	/// <summary>
 	/// Shows the heal amount at a fixed point by the player, with a heart effect at the same spot.
 	/// </summary>
-	void ViewDamage3(int _damage)
+	void ViewDamage3(int heal)
 	{
 
-		GameObject damage = Instantiate(DamageObj, ParentObj.transform);// ダメージオブジェクト生成
-		damage.GetComponent<Text>().text = "<color=#1aff66>" + _damage.ToString() + "</color>";
-		damage.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, new Vector3(-3.3f, -1.5f));// 位置調整
+		GameObject createdDamageObj = Instantiate(DamageObj, ParentObj.transform);// ダメージオブジェクト生成
+		createdDamageObj.GetComponent<Text>().text = "<color=#1aff66>" + heal.ToString() + "</color>";
+		createdDamageObj.transform.position = RectTransformUtility.WorldToScreenPoint(Camera.main, new Vector3(-3.3f, -1.5f));// 位置調整
 		Instantiate(FxHart, new Vector2(-3.3f, -1.5f), transform.rotation);
 	}
 
@@ -1142,8 +1141,7 @@ public class Battle : MonoBehaviour
             criHan = 1;
         }
         // The shown number is truncated, but enemyHp loses the full float value.
-        int damag = (int)AtkDamage;
-        ViewDamage2(damag);
+        ViewDamage2((int)AtkDamage);
         enemyHp -= AtkDamage;
         
         HPsliderE.value = enemyHp;
@@ -1636,25 +1634,21 @@ public class Battle : MonoBehaviour
 		{
 			if (GManager.instance.chaID == 1)
 			{
-				string Num3 = "winMomo" + GManager.instance.Lan;
-				flowchart.SendFungusMessage(Num3);
+				flowchart.SendFungusMessage("winMomo" + GManager.instance.Lan);
 
 			}
 			else if (GManager.instance.chaID == 2)
 			{
-				string Num3 = "winEmi" + GManager.instance.Lan;
-				flowchart.SendFungusMessage(Num3);
+				flowchart.SendFungusMessage("winEmi" + GManager.instance.Lan);
 			}
 			else
 			{
-				string Num3 = "winSango" + GManager.instance.Lan;
-				flowchart.SendFungusMessage(Num3);
+				flowchart.SendFungusMessage("winSango" + GManager.instance.Lan);
 			}
 		}
 		else
 		{
-			string Num3 = "win" + GManager.instance.Lan;
-			flowchart.SendFungusMessage(Num3);
+			flowchart.SendFungusMessage("win" + GManager.instance.Lan);
 		}
 		// The Submit key is accepted only after the win message has been sent.
 		GManager.instance.gameState = "keymati";
@@ -1741,13 +1735,11 @@ public class Battle : MonoBehaviour
 		// shows "lose".
 		if (GManager.instance.turn == 0)
 		{
-			string Num3 = "lose2" + GManager.instance.Lan;
-			flowchart.SendFungusMessage(Num3);
+			flowchart.SendFungusMessage("lose2" + GManager.instance.Lan);
 		}
 		else
 		{
-			string Num3 = "lose" + GManager.instance.Lan;
-			flowchart.SendFungusMessage(Num3);
+			flowchart.SendFungusMessage("lose" + GManager.instance.Lan);
 		}
 		GManager.instance.gameState = "keymati";
 		GManager.instance.stress += 10;/*負けるごとにストレス上昇*/
