@@ -23,7 +23,6 @@ public class LogoCtrl : MonoBehaviour
     }
 
     private void Update() {
-        string msgName = "logo" + GManager.instance.Lan;
-        flowchart.SendFungusMessage(msgName);
+        flowchart.SendFungusMessage("logo" + GManager.instance.Lan);
     }
 }

@@ -351,8 +351,7 @@ public class PlayerController : MonoBehaviour
                             if (GManager.instance.selectKekka == 5) { GManager.instance.Gts += 1; GManager.instance.Lck -= 1; GManager.instance.stress += 12; }
                             if (GManager.instance.selectKekka == 6) { GManager.instance.Pow += 3; GManager.instance.Gts -= 1; GManager.instance.stress += 12; }
                             if (GManager.instance.selectKekka == 7) { GManager.instance.Lck += 2; GManager.instance.MaxHp -= 3; GManager.instance.stress += 12; }
-                            string check1 = "tokkun" + tok.ToString() + "-3";
-                            flowchart.SendFungusMessage(check1);
+                            flowchart.SendFungusMessage("tokkun" + tok.ToString() + "-3");
                         }
                         else if (random_num >= 3)
                         {
@@ -364,8 +363,7 @@ public class PlayerController : MonoBehaviour
                             if (GManager.instance.selectKekka == 5) { GManager.instance.Gts += 5; GManager.instance.Lck -= 1; GManager.instance.stress += 5; }
                             if (GManager.instance.selectKekka == 6) { GManager.instance.Pow += 5; GManager.instance.Gts -= 1; GManager.instance.stress += 5; }
                             if (GManager.instance.selectKekka == 7) { GManager.instance.Lck += 5; GManager.instance.MaxHp -= 3; GManager.instance.stress += 5; }
-                            string check1 = "tokkun" + tok.ToString() + "-2";
-                            flowchart.SendFungusMessage(check1);
+                            flowchart.SendFungusMessage("tokkun" + tok.ToString() + "-2");
                         }
                         else
                         {
@@ -377,8 +375,7 @@ public class PlayerController : MonoBehaviour
                             if (GManager.instance.selectKekka == 5) { GManager.instance.Gts += 3; GManager.instance.Lck -= 1; GManager.instance.stress += 8; }
                             if (GManager.instance.selectKekka == 6) { GManager.instance.Pow += 5; GManager.instance.Gts -= 1; GManager.instance.stress += 8; }
                             if (GManager.instance.selectKekka == 7) { GManager.instance.Lck += 3; GManager.instance.MaxHp -= 3; GManager.instance.stress += 8; }
-                            string check1 = "tokkun" + tok.ToString() + "-1";
-                            flowchart.SendFungusMessage(check1);
+                            flowchart.SendFungusMessage("tokkun" + tok.ToString() + "-1");
                         }
                     }
                 }
@@ -424,8 +421,7 @@ public class PlayerController : MonoBehaviour
                             if (GManager.instance.selectKekka == 5) { GManager.instance.Gts += 1; GManager.instance.Lck -= 1; GManager.instance.stress += 12; }
                             if (GManager.instance.selectKekka == 6) { GManager.instance.Pow += 4; GManager.instance.Gts -= 1; GManager.instance.stress += 8; }
                             if (GManager.instance.selectKekka == 7) { GManager.instance.Lck += 2; GManager.instance.MaxHp -= 3; GManager.instance.stress += 12; }
-                            string check1 = "tokkun" + tok.ToString() + "-3";
-                            flowchart.SendFungusMessage(check1);
+                            flowchart.SendFungusMessage("tokkun" + tok.ToString() + "-3");
                         }
                         else if (random_num >= 2)
                         {
@@ -437,8 +433,7 @@ public class PlayerController : MonoBehaviour
                             if (GManager.instance.selectKekka == 5) { GManager.instance.Gts += 5; GManager.instance.Lck -= 1; GManager.instance.stress += 5; }
                             if (GManager.instance.selectKekka == 6) { GManager.instance.Pow += 10; GManager.instance.Gts -= 1; GManager.instance.stress += 3; }
                             if (GManager.instance.selectKekka == 7) { GManager.instance.Lck += 5; GManager.instance.MaxHp -= 3; GManager.instance.stress += 5; }
-                            string check1 = "tokkun" + tok.ToString() + "-2";
-                            flowchart.SendFungusMessage(check1);
+                            flowchart.SendFungusMessage("tokkun" + tok.ToString() + "-2");
                         }
                         else
                         {
@@ -450,8 +445,7 @@ public class PlayerController : MonoBehaviour
                             if (GManager.instance.selectKekka == 5) { GManager.instance.Gts += 3; GManager.instance.Lck -= 1; GManager.instance.stress += 8; }
                             if (GManager.instance.selectKekka == 6) { GManager.instance.Pow += 7; GManager.instance.Gts -= 1; GManager.instance.stress += 5; }
                             if (GManager.instance.selectKekka == 7) { GManager.instance.Lck += 3; GManager.instance.MaxHp -= 3; GManager.instance.stress += 8; }
-                            string check1 = "tokkun" + tok.ToString() + "-1";
-                            flowchart.SendFungusMessage(check1);
+                            flowchart.SendFungusMessage("tokkun" + tok.ToString() + "-1");
                         }
                     }
                 }
@@ -494,8 +488,7 @@ public class PlayerController : MonoBehaviour
                             if (GManager.instance.selectKekka == 5) { GManager.instance.Gts += 3; GManager.instance.Lck -= 3; GManager.instance.stress += 15; }
                             if (GManager.instance.selectKekka == 6) { GManager.instance.Pow += 3; GManager.instance.Gts -= 3; GManager.instance.stress += 15; }
                             if (GManager.instance.selectKekka == 7) { GManager.instance.Lck += 3; GManager.instance.MaxHp -= 5; GManager.instance.stress += 15; }
-                            string check1 = "tokkun" + tok.ToString() + "-3";
-                            flowchart.SendFungusMessage(check1);
+                            flowchart.SendFungusMessage("tokkun" + tok.ToString() + "-3");
                         }
                         else if (random_num >= 3)
                         {
@@ -507,8 +500,7 @@ public class PlayerController : MonoBehaviour
                             if (GManager.instance.selectKekka == 5) { GManager.instance.Gts += 8; GManager.instance.Lck -= 1; GManager.instance.stress += 7; }
                             if (GManager.instance.selectKekka == 6) { GManager.instance.Pow += 8; GManager.instance.Gts -= 1; GManager.instance.stress += 7; }
                             if (GManager.instance.selectKekka == 7) { GManager.instance.Lck += 8; GManager.instance.MaxHp -= 3; GManager.instance.stress += 7; }
-                            string check1 = "tokkun" + tok.ToString() + "-2";
-                            flowchart.SendFungusMessage(check1);
+                            flowchart.SendFungusMessage("tokkun" + tok.ToString() + "-2");
                         }
                         else
                         {
@@ -520,8 +512,7 @@ public class PlayerController : MonoBehaviour
                             if (GManager.instance.selectKekka == 5) { GManager.instance.Gts += 5; GManager.instance.Lck -= 2; GManager.instance.stress += 10; }
                             if (GManager.instance.selectKekka == 6) { GManager.instance.Pow += 7; GManager.instance.Gts -= 2; GManager.instance.stress += 10; }
                             if (GManager.instance.selectKekka == 7) { GManager.instance.Lck += 5; GManager.instance.MaxHp -= 3; GManager.instance.stress += 10; }
-                            string check1 = "tokkun" + tok.ToString() + "-1";
-                            flowchart.SendFungusMessage(check1);
+                            flowchart.SendFungusMessage("tokkun" + tok.ToString() + "-1");
                         }
                     }
                 }
@@ -564,8 +555,7 @@ public class PlayerController : MonoBehaviour
                     // event can fire on a date.
                     if (GManager.instance.stress > 74)
                     {
-                        string check1 = "date" + tok.ToString() + "-2";
-                        flowchart.SendFungusMessage(check1);
+                        flowchart.SendFungusMessage("date" + tok.ToString() + "-2");
                     }
                     else if (GManager.instance.selectKekka == 1 && GManager.instance.momo[4, 0] == 1 && GManager.instance.momo[5, 0] == 0)
                     {
@@ -599,8 +589,7 @@ public class PlayerController : MonoBehaviour
                     }
                     else
                     {
-                        string check1 = "date" + tok.ToString();
-                        flowchart.SendFungusMessage(check1);
+                        flowchart.SendFungusMessage("date" + tok.ToString());
                     }
                 }
                 else if (GManager.instance.chaID == 2) //エミ
@@ -620,8 +609,7 @@ public class PlayerController : MonoBehaviour
                     // side events.
                     if (GManager.instance.stress > 74)
                     {
-                        string check1 = "date" + tok.ToString() + "-2";
-                        flowchart.SendFungusMessage(check1);
+                        flowchart.SendFungusMessage("date" + tok.ToString() + "-2");
                     }
                     else if (GManager.instance.selectKekka == 3 && GManager.instance.emy[4, 0] == 1 && GManager.instance.emy[5, 0] == 0)
                     {
@@ -655,8 +643,7 @@ public class PlayerController : MonoBehaviour
                     }
                     else
                     {
-                        string check1 = "date" + tok.ToString();
-                        flowchart.SendFungusMessage(check1);
+                        flowchart.SendFungusMessage("date" + tok.ToString());
                     }
                 }
                 else //珊瑚
@@ -673,8 +660,7 @@ public class PlayerController : MonoBehaviour
 
                     if (GManager.instance.stress > 74)
                     {
-                        string check1 = "date" + tok.ToString() + "-2";
-                        flowchart.SendFungusMessage(check1);
+                        flowchart.SendFungusMessage("date" + tok.ToString() + "-2");
                     }
                     else if (GManager.instance.selectKekka == 4 && GManager.instance.san[4, 0] == 1 && GManager.instance.san[5, 0] == 0)
                     {
@@ -708,8 +694,7 @@ public class PlayerController : MonoBehaviour
                     }
                     else
                     {
-                        string check1 = "date" + tok.ToString();
-                        flowchart.SendFungusMessage(check1);
+                        flowchart.SendFungusMessage("date" + tok.ToString());
                     }
                 }
             }
