@@ -133,13 +133,13 @@ public class CanvasCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// Input codes: 99 confirms, -1 cancels, 2 moves down, 8 moves up. Any other value plays the
+    /// Key codes: 99 confirms, -1 cancels, 2 moves down, 8 moves up. Any other value plays the
     /// move sound but leaves the selection unchanged. In each menu, selectKekka and CurX move in
     /// lockstep, and each wrap sets both to the far end.
     /// </summary>
-    void SelectKey(int Input)
+    void SelectKey(int key)
     {
-        if (Input == 99)
+        if (key == 99)
         {
             audioSource.PlayOneShot(Enter);
             GManager.instance.selectKekka = 0;
@@ -151,7 +151,7 @@ public class CanvasCtrl : MonoBehaviour
                 GManager.instance.CurX = 160f;
             }
         }
-        else if (Input == -1)
+        else if (key == -1)
         {
             audioSource.PlayOneShot(Cancel);
             GManager.instance.selectKekka = 0;
@@ -167,12 +167,12 @@ public class CanvasCtrl : MonoBehaviour
             // 4*60 = 50, which is why wrapping up from index 0 lands on 50.
             if (GManager.instance.gameState == "main")
             {
-                if (Input == 2)
+                if (key == 2)
                 {
                     GManager.instance.selectKekka += 1;
                     GManager.instance.CurX -= 60;
                 }
-                if (Input == 8)
+                if (key == 8)
                 {
                     GManager.instance.selectKekka -= 1;
                     GManager.instance.CurX += 60;
@@ -195,12 +195,12 @@ public class CanvasCtrl : MonoBehaviour
             // order of rows follows the list text built in SystemLan.
             if (GManager.instance.gameState == "gengo")
             {
-                if (Input == 2)
+                if (key == 2)
                 {
                     GManager.instance.selectKekka += 1;
                     GManager.instance.CurX -= 35;
                 }
-                if (Input == 8)
+                if (key == 8)
                 {
                     GManager.instance.selectKekka -= 1;
                     GManager.instance.CurX += 35;
@@ -222,12 +222,12 @@ public class CanvasCtrl : MonoBehaviour
             // This state is also what SystemTl sets up for its yes/no prompt.
             if (GManager.instance.gameState == "title")
             {
-                if (Input == 2)
+                if (key == 2)
                 {
                     GManager.instance.selectKekka += 1;
                     GManager.instance.CurX -= 35;
                 }
-                if (Input == 8)
+                if (key == 8)
                 {
                     GManager.instance.selectKekka -= 1;
                     GManager.instance.CurX += 35;
@@ -251,12 +251,12 @@ public class CanvasCtrl : MonoBehaviour
             // index and the y here.
             if (GManager.instance.gameState == "lesson" || GManager.instance.gameState == "date" || GManager.instance.gameState == "system")
             {
-                if (Input == 2)
+                if (key == 2)
                 {
                     GManager.instance.selectKekka += 1;
                     GManager.instance.CurX -= 54;
                 }
-                if (Input == 8)
+                if (key == 8)
                 {
                     GManager.instance.selectKekka -= 1;
                     GManager.instance.CurX += 54;
